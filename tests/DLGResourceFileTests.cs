@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using com.quavanex.alsavel.codegen.Dialog.Interfaces;
 using Xunit;
 
 namespace com.quavanex.alsavel.codegen.Dialog.Interfaces.Tests
