@@ -349,14 +349,14 @@ namespace com.quavanex.alsavel.codegen.Dialog.Interfaces
 						throw new VSDErrorException("IDDDesignerMsg", "InvalidResourceFile");
 					// Attempt to go past the line break after the last ; if there is one
 
-					List<VSDResourceToken>.Enumerator lPasssedEOFMarker = lEnumerator;
+					List<VSDResourceToken>.Enumerator lEnumeratorBackup = lEnumerator;
 					// A line break straight after the semicolon ends the declaration's own line,
 					// so it is consumed and not counted as an empty line.
 					if (lEnumerator.MoveNext())
 					{
 						if (lEnumerator.Current.TokenType != VSDResourceTokenType.LineBreak)
 						{
-							lEnumerator = lPasssedEOFMarker;
+							lEnumerator = lEnumeratorBackup;
 						}
 						// Otherwise the line break is consumed
 					}
@@ -377,9 +377,9 @@ namespace com.quavanex.alsavel.codegen.Dialog.Interfaces
 						lValidResources = RscResources;
 					}
 					bool lValidResource = false;
-					foreach (string lValidResource2 in lValidResources)
+					foreach (string lValidResourceName in lValidResources)
 					{
-						if (lValidResource2 == lResourceName)
+						if (lValidResourceName == lResourceName)
 						{
 							lValidResource = true;
 							break;
